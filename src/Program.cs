@@ -22,6 +22,7 @@ namespace ApiTestUygulamasi
             {
 
                 client.BaseAddress = new Uri("https://renklirecete.saglik.gov.tr/");
+                if (args.Length > 0) client.BaseAddress = new Uri(args[0]);
                 client.DefaultRequestHeaders.Accept.Clear();
                 client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 // Main cannot be async on this framework, so each call blocks with Wait(); faults
