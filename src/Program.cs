@@ -56,7 +56,11 @@ namespace ApiTestUygulamasi
             
             IEnumerable<string> tokens;
             // TryGetValues leaves tokens null when the header is absent.
-            res.Headers.TryGetValues("Token", out tokens);
+            if (!res.Headers.TryGetValues("Token", out tokens))
+            {
+                Console.WriteLine("Token oluşturulamadı: " + (int)res.StatusCode + " " + res.ReasonPhrase);
+                return;
+            }
 
             Console.WriteLine(tokens.FirstOrDefault());
 

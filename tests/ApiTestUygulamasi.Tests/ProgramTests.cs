@@ -48,6 +48,7 @@ namespace ApiTestUygulamasi.Tests
             var (exitCode, output) = RunAgainstStub("ANOTHER_PASSWORD");
 
             Assert.NotEqual(0, exitCode);
+            Assert.StartsWith("Token oluşturulamadı: 401", output);
             Assert.DoesNotContain("Token başarıyla oluşturuldu.", output);
             Assert.DoesNotContain("Reçete listesi başarıyla alındı.", output);
         }
